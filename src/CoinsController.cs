@@ -75,8 +75,8 @@ public class CoinsController : MonoBehaviour
         if(amount > 0){
             coinsChangeTextPositive.text = "+" + amount.ToString();
             coinsChangeTextPositive.enabled = true;
-            // Each call schedules its own hide. An earlier pending hide still fires after 5 s and
-            // can hide a newer label early.
+            // A new label's hide replaces the pending one, so the label shows for a full 5 s.
+            CancelInvoke("HideCoinsChangePositive");
             Invoke("HideCoinsChangePositive", 5f);
         }
     }
@@ -91,6 +91,7 @@ public class CoinsController : MonoBehaviour
         if (amount > 0){
             coinsChangeTextNegative.text = "-" + amount.ToString();
             coinsChangeTextNegative.enabled = true;
+            CancelInvoke("HideCoinsChangeNegative");
             Invoke("HideCoinsChangeNegative", 5f);
         }   
     }

@@ -51,7 +51,7 @@ public class EnemyMoveController : MonoBehaviour
             // Uses the handler's object name, which must equal the country name used as a key.
             chosenCountryName = leftCountry.name;
         } else if (!enemyFridge.acquiredMagents.ContainsKey(rightCountry.gameObject.name)
-                    || !enemyFridge.boughtMagnets.Contains(leftCountry.gameObject.name)) {
+                    || !enemyFridge.boughtMagnets.Contains(rightCountry.gameObject.name)) {
             rightCountry.MoveToCountryTile();
             chosenCountryName = rightCountry.name;
         } else {

@@ -23,8 +23,8 @@ public class FlipCard : MonoBehaviour
         {
             flipTimer += Time.deltaTime;
 
-            // True on the first frame, so the panels swap right at the start of the turn.
-            if (flipTimer < flipDuration * 0.5f && !switchInProgress)
+            // The panels swap at half the turn, where the card is edge-on.
+            if (flipTimer >= flipDuration * 0.5f && !switchInProgress)
             {
                 switchInProgress = true;
                 SwitchRectangles();

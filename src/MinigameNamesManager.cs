@@ -158,10 +158,10 @@ public class MinigameNamesManager : MonoBehaviour
                 timer = countdownTime;
             }
         }
-        // EndGame runs every frame once endGame is set, so the resolution events are published
-        // repeatedly.
+        // EndGame runs once: the flag is cleared and isInitialized is already false.
         if (endGame)
         {
+            endGame = false;
             EndGame();
         }
     }
