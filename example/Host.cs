@@ -112,7 +112,7 @@ public static class Host
         foreach (var g in Object.FindObjectsOfType<Transform>().Select(t => t.gameObject))
         {
             var words = Describe(g, false);
-            if (words != "") Console.WriteLine(g.name + words);
+            if (words != "") Console.WriteLine((g.transform.parent is Transform parent ? parent.name + "/" : "") + g.name + words);
         }
     }
 
@@ -130,6 +130,7 @@ public static class Host
         return (text != null ? " \"" + text.Replace("\n", " ").Replace("\r", "") + "\"" : "")
             + (button != null ? (button.enabled && button.interactable ? " [button]" : " [button, disabled]") : "")
             + (g.GetComponent<Slider>() is Slider slider ? " [slider " + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "]" : "")
-            + (sprite != null ? " <" + sprite.name + ">" : "");
+            + (sprite != null ? " <" + sprite.name + ">" : "")
+            + (all && g.GetComponent<Image>() is Image image && image.color.a < 1 ? " faded" : "");
     }
 }
