@@ -142,6 +142,7 @@ public class BoardTests : GameTest
         Assert.Equal(card.name, Text("Card name"));
         Assert.Equal("Italy", Text("Card place"));
         Assert.Contains("(" + card.options[0].cost + " coins)", Text("Option 1"));
+        Assert.Equal(card.options.Length, new[] { "Option 1", "Option 2", "Option 3" }.Count(Shown));
         Assert.False(Get<Button>("Choose").enabled);
         Run("click Option 1", "click Choose", "wait 1.1");
         Assert.Equal(50 - card.options[0].cost + card.resolution.reward, CoinsController.instance.coins);

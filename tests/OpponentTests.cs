@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -6,14 +7,15 @@ public class OpponentTests : GameTest
     static MoveToWaypoint Enemy => One<EnemyMoveController>().GetComponent<MoveToWaypoint>();
     static FridgeMagnetsManager EnemyFridge => Get<FridgeMagnetsManager>("Enemy fridge");
 
-    /// <summary>Seeds the next rolls so that the opponent's roll is known and a 50/50 pick goes left.</summary>
-    static int SeedRoll()
+    /// <summary>Seeds the next draws so that the opponent's roll is known and its next two
+    /// 50/50 draws are as wanted.</summary>
+    static int SeedRoll(System.Func<int, int, bool> wanted)
     {
         for (int seed = 0; ; seed++)
         {
             Random.InitState(seed);
             int roll = Random.Range(1, 6);
-            if (Random.Range(0, 100) < 50) continue;
+            if (!wanted(Random.Range(0, 100), Random.Range(0, 100))) continue;
             Random.InitState(seed);
             return roll;
         }
@@ -25,18 +27,31 @@ public class OpponentTests : GameTest
         Run("click End turn");
     }
 
-    [Fact]
-    public void EndTurnPlaysTheOpponentAndClosingItsReportBringsTheWatchBack()
+    /// <summary>Plays the opponent's turn and returns its report once the report is closed again.</summary>
+    static string Report(System.Func<int, int, bool> draws)
     {
-        Run("click Play");
+        SeedRoll(draws);
         EndTurn();
         WaitUntil(() => Shown("Enemy report"));
         Run("wait 0.1");
-        Assert.NotEqual(0, Enemy._currentCountryIndex);
         Assert.True(Get<Animator>("Watch").GetBool("isHidden"));
+        string report = string.Join("|", new[] { "Report magnet", "Report coins", "Report item" }.Where(Shown).Select(Text));
         Run("click Close report", "wait 0.1");
         Assert.False(Shown("Enemy report"));
         Assert.False(Get<Animator>("Watch").GetBool("isHidden"));
+        return report;
+    }
+
+    [Fact]
+    public void TheOpponentBuysAMagnetResolvesAnEventOrWinsAMinigameAndReportsIt()
+    {
+        Run("click Play");
+        Scenes.Set(One<EnemyMoveController>(), ("_enemyMoney", 10));
+        string bought = Report((a, b) => true);
+        Assert.Equal("Enemy acquired " + EnemyFridge.boughtMagnets.Single() + " magnet", bought);
+        Assert.StartsWith("Enemy resolved event with ", Report((a, b) => a >= 50));
+        Assert.Matches("^Enemy acquired (Umbrella|Sunglasses|Guidebook|Phrasebook) item$", Report((a, b) => a < 50 && b >= 50));
+        Assert.NotEqual(0, Enemy._currentCountryIndex);
     }
 
     [Fact]
@@ -44,7 +59,7 @@ public class OpponentTests : GameTest
     {
         Run("click Play");
         foreach (var country in new[] { "Poland", "Italy", "Spain", "France", "Austria" }) EnemyFridge.ShowMagnetBought(country);
-        Enemy._currentCountryIndex = SeedRoll();
+        Enemy._currentCountryIndex = SeedRoll((a, b) => true);
         EndTurn();
         WaitUntil(() => Shown("Lose board"));
         Assert.Equal(5, EnemyFridge.acquiredMagents.Count);
@@ -54,7 +69,7 @@ public class OpponentTests : GameTest
     public void TheOpponentTakesTheLeftTileUnlessItsMagnetIsHeldThenTheRight()
     {
         Run("click Play");
-        int roll = SeedRoll();
+        int roll = SeedRoll((a, b) => a >= 50);
         string left = Object.FindObjectsOfType<MoveToCountryTileHandler>()[15 - roll].name;
         string right = Object.FindObjectsOfType<MoveToCountryTileHandler>()[roll].name;
         EnemyFridge.acquiredMagents[left] = true;
