@@ -106,7 +106,7 @@ public static class Host
         Wait(Step);
     }
 
-    /// <summary>What a player sees: the active texts, buttons and images by name.</summary>
+    /// <summary>What a player sees: the active texts, buttons and images by name, camera sizes and animator bools that are on.</summary>
     static void Show()
     {
         foreach (var g in Object.FindObjectsOfType<Transform>().Select(t => t.gameObject))
@@ -131,6 +131,8 @@ public static class Host
             + (button != null ? (button.enabled && button.interactable ? " [button]" : " [button, disabled]") : "")
             + (g.GetComponent<Slider>() is Slider slider ? " [slider " + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "]" : "")
             + (sprite != null ? " <" + sprite.name + ">" : "")
+            + (g.GetComponent<Camera>() is Camera cam ? " [size " + cam.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture) + "]" : "")
+            + string.Concat(g.GetComponent<Animator>()?.boolsOn.Select(b => " {" + b + "}") ?? Enumerable.Empty<string>())
             + (all && g.GetComponent<Image>() is Image image && image.color.a < 1 ? " faded" : "");
     }
 }
