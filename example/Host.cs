@@ -132,7 +132,7 @@ public static class Host
             + (g.GetComponent<Slider>() is Slider slider ? " [slider " + slider.value.ToString("0.00", CultureInfo.InvariantCulture) + "]" : "")
             + (sprite != null ? " <" + sprite.name + ">" : "")
             + (g.GetComponent<Camera>() is Camera cam ? " [size " + cam.orthographicSize.ToString("0.00", CultureInfo.InvariantCulture) + "]" : "")
-            + string.Concat(g.GetComponent<Animator>()?.boolsOn.Select(b => " {" + b + "}") ?? Enumerable.Empty<string>())
+            + (g.GetComponent<Animator>() is Animator animator ? string.Concat(animator.boolsOn.Select(b => " {" + b + "}")) : "")
             + (all && g.GetComponent<Image>() is Image image && image.color.a < 1 ? " faded" : "");
     }
 }
