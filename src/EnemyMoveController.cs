@@ -34,7 +34,7 @@ public class EnemyMoveController : MonoBehaviour
     private IEnumerator EnemyTurnSequence()
     {
         // Roll dice
-        int rolledNumber = Random.Range(1, 6);
+        int rolledNumber = Random.Range(1, 7);
         _moveScript.UnlockCountriesToMove(rolledNumber);
 
         // Move

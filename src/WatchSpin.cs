@@ -64,8 +64,8 @@ public class WatchSpin : MonoBehaviour,IPointerUpHandler, IPointerDownHandler
     {
         if (spin == 0)
         {
-            // Random.Range with ints excludes the upper bound, so the result is 1 to 5.
-            generatedNumber = Random.Range(1, 6);
+            // Random.Range with ints excludes the upper bound, so the result is 1 to 6.
+            generatedNumber = Random.Range(1, 7);
             spin = 1;
         }
     }
@@ -85,6 +85,13 @@ public class WatchSpin : MonoBehaviour,IPointerUpHandler, IPointerDownHandler
             index = (index + 1) % sprites.Length;
             cycledImages++;
 
+            if (IsSpinEnd())
+            {
+                 cycledImages = 0;
+                 spin = 0;
+                 _moveToWaypointScript.UnlockCountriesToMove(generatedNumber);
+            }
+
             if (cycledImages == sprites.Length)
             {
                 cycledImages = 0;
@@ -92,19 +99,13 @@ public class WatchSpin : MonoBehaviour,IPointerUpHandler, IPointerDownHandler
                 // thresholds in Update forward.
                 spin++;
             }
-
-            if (IsSpinEnd())
-            {
-                 cycledImages = 0;
-                 spin = 0;
-                 _moveToWaypointScript.UnlockCountriesToMove(generatedNumber);
-            }
         }
     }
 
     /// <summary>
-    /// Stops only in the last counted spin once index reaches generatedNumber; &amp; evaluates both
-    /// sides, with the same result as &amp;&amp;.
+    /// Stops only in the last counted spin once the sprite numbered generatedNumber is shown, when
+    /// index has wrapped to generatedNumber % sprites.Length; &amp; evaluates both sides, with the
+    /// same result as &amp;&amp;.
     /// </summary>
-    private bool IsSpinEnd() => spin == fastSpins + slowSpins + slowestSpins & index == generatedNumber;
+    private bool IsSpinEnd() => spin == fastSpins + slowSpins + slowestSpins & index == generatedNumber % sprites.Length;
 }

@@ -61,6 +61,13 @@ public class BoardTests : GameTest
             .Where(t => t.transform.Find("Circle").GetComponent<SpriteRenderer>().sprite.name == "Unlocked").Select(t => t.countryIndex);
         Assert.Equal(new[] { rolled, 15 - rolled }.OrderBy(i => i), unlocked.OrderBy(i => i));
         Assert.True(Get<AudioSource>("Watch spin").playCount > 0);
+        // A six ends on the last sprite, where the watch's index wraps to 0.
+        int seed = 0;
+        for (Random.InitState(seed); Random.Range(1, 7) != 6; Random.InitState(++seed)) { }
+        Random.InitState(seed);
+        Run("click Watch", "wait 5");
+        Assert.Equal("6", Get<Image>("Watch").sprite.name);
+        Assert.Equal((6, 9), (Player.countryClickHandlerRight.countryIndex, Player.countryClickHandlerLeft.countryIndex));
     }
 
     [Fact]

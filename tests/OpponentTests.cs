@@ -7,15 +7,15 @@ public class OpponentTests : GameTest
     static MoveToWaypoint Enemy => One<EnemyMoveController>().GetComponent<MoveToWaypoint>();
     static FridgeMagnetsManager EnemyFridge => Get<FridgeMagnetsManager>("Enemy fridge");
 
-    /// <summary>Seeds the next draws so that the opponent's roll is known and its next two
-    /// 50/50 draws are as wanted.</summary>
-    static int SeedRoll(System.Func<int, int, bool> wanted)
+    /// <summary>Seeds the next draws so that the opponent's roll is known (or the given one) and
+    /// its next two 50/50 draws are as wanted.</summary>
+    static int SeedRoll(System.Func<int, int, bool> wanted, int rolled = 0)
     {
         for (int seed = 0; ; seed++)
         {
             Random.InitState(seed);
-            int roll = Random.Range(1, 6);
-            if (!wanted(Random.Range(0, 100), Random.Range(0, 100))) continue;
+            int roll = Random.Range(1, 7);
+            if (rolled != 0 && roll != rolled || !wanted(Random.Range(0, 100), Random.Range(0, 100))) continue;
             Random.InitState(seed);
             return roll;
         }
@@ -69,7 +69,7 @@ public class OpponentTests : GameTest
     public void TheOpponentTakesTheLeftTileUnlessItsMagnetIsHeldThenTheRight()
     {
         Run("click Play");
-        int roll = SeedRoll((a, b) => a >= 50);
+        int roll = SeedRoll((a, b) => a >= 50, 6);
         string left = Object.FindObjectsOfType<MoveToCountryTileHandler>()[15 - roll].name;
         string right = Object.FindObjectsOfType<MoveToCountryTileHandler>()[roll].name;
         EnemyFridge.acquiredMagents[left] = true;

@@ -44,9 +44,10 @@ namespace Minigames.Packing.Scripts
 		}
 
 		/// <summary>
-		/// Sets event listeners and resolution base state at the start for minigame and game.
+		/// Sets event listeners and resolution base state at the start for minigame and game, in
+		/// Awake so that the other scripts' Start publishes reach them.
 		/// </summary>
-		private void Start()
+		private void Awake()
 		{
 			// Start the resolution as failure, so leaving without a passing check reports a loss.
 			EventsResolutions.onMinigameResolution.Publish(false);
