@@ -15,10 +15,10 @@ public class DragAll : MonoBehaviour
         if (Input.GetMouseButtonDown(0)){
             // A raycast with a zero direction only hits colliders that overlap the clicked point,
             // so this is a point pick.
-            var cols = Physics2D.Raycast((Vector2) Camera.main.ScreenToWorldPoint(Input.mousePosition),
+            var cols = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),
                 Vector2.zero,
                 Mathf.Infinity,
-                (int) movableLayers);
+                movableLayers);
             if (cols){ 
                 dragging = cols.transform;
                 // The offset also stores the object's depth relative to the camera, so adding it
