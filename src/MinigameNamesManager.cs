@@ -81,7 +81,7 @@ public class MinigameNamesManager : MonoBehaviour
             GameObject nameBubble = Instantiate(nameBubblePrefab, new Vector3(xOffset+1, 0.5f, 0), Quaternion.identity);
             GameObject ticket = Instantiate(ticketPrefab, new Vector3(0, 1, 0), Quaternion.identity);
             SpriteRenderer charSpriteRenderer = character.GetComponent<SpriteRenderer>();
-            SpriteRenderer didlkSpriteRenderer = nameBubble.GetComponent<SpriteRenderer>();
+            SpriteRenderer nameBubbleSpriteRenderer = nameBubble.GetComponent<SpriteRenderer>();
             SpriteRenderer ticketSpriteRenderer = ticket.GetComponent<SpriteRenderer>();
 
             // If either the renderer or the atlas is missing, i never advances and the loop does
@@ -98,12 +98,12 @@ public class MinigameNamesManager : MonoBehaviour
                     charSpriteRenderer.sprite = sprites[randomIndex];
                     character.name = sprites[randomIndex].name;
                 
-                    Sprite[] didlkSprites = new Sprite[nameBubblesAtlas.spriteCount];
-                    nameBubblesAtlas.GetSprites(didlkSprites);
-                    Sprite didlkSprite = new List<Sprite>(didlkSprites).Find(s => s.name == sprites[randomIndex].name);
-                    if (didlkSprite != null)
+                    Sprite[] nameBubbleSprites = new Sprite[nameBubblesAtlas.spriteCount];
+                    nameBubblesAtlas.GetSprites(nameBubbleSprites);
+                    Sprite nameBubbleSprite = new List<Sprite>(nameBubbleSprites).Find(s => s.name == sprites[randomIndex].name);
+                    if (nameBubbleSprite != null)
                     {
-                        didlkSpriteRenderer.sprite = didlkSprite;
+                        nameBubbleSpriteRenderer.sprite = nameBubbleSprite;
                         nameBubble.name = sprites[randomIndex].name;
                         nameBubble.tag = "NameBubble";
                     }
