@@ -104,8 +104,7 @@ public class WatchSpin : MonoBehaviour,IPointerUpHandler, IPointerDownHandler
 
     /// <summary>
     /// Stops only in the last counted spin once the sprite numbered generatedNumber is shown, when
-    /// index has wrapped to generatedNumber % sprites.Length; &amp; evaluates both sides, with the
-    /// same result as &amp;&amp;.
+    /// index has wrapped to generatedNumber % sprites.Length.
     /// </summary>
-    private bool IsSpinEnd() => spin == fastSpins + slowSpins + slowestSpins & index == generatedNumber % sprites.Length;
+    private bool IsSpinEnd() => spin == fastSpins + slowSpins + slowestSpins && index == generatedNumber % sprites.Length;
 }
