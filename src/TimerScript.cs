@@ -18,9 +18,8 @@ public class TimerScript : MonoBehaviour
         {
             if (timeLeft > 0)
             {
-                // The compound assignment counts down the field and passes the new value on.
-                var currentTime = timeLeft -= Time.deltaTime;
-                updateTimer(currentTime);
+                timeLeft -= Time.deltaTime;
+                updateTimer(timeLeft);
             }
             else
             {
