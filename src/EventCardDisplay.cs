@@ -27,14 +27,10 @@ public class EventCardDisplay : MonoBehaviour
         descriptionText.text = eventCard.description;
         locationText.text = player.currentCountry;
         
-        MinigameCard minigameCard;
-
         // Minigame cards also append their objective after a blank line. Plain event cards stop
         // here.
-        if (eventCard is MinigameCard cast)
+        if (eventCard is not MinigameCard minigameCard)
         {
-            minigameCard = cast;
-        } else {
             return;
         }
 
