@@ -135,13 +135,11 @@ public class EventController : MonoBehaviour
     public void EnableChooseButton()
     {
         chooseButton.enabled = true;
-        return;
     }
 
     public void DisableChooseButton()
     {
         chooseButton.enabled = false;
-        return;
     }
 
     public void SetEventResolution() 

@@ -14,4 +14,4 @@ public class MinigameCard : BasicCard
     public string sceneName;
     public string positiveResolution;
     public string negativeResolution;
-};
+}

@@ -69,10 +69,10 @@ public class ShoppingController : MonoBehaviour
     private void LoadAllFoodSprites()
     {
         _foodSprites = new List<Sprite>(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/drinks"));
-        _foodSprites.AddRange(new List<Sprite>(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/fruits")));
-        _foodSprites.AddRange(new List<Sprite>(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/general-food")));
-        _foodSprites.AddRange(new List<Sprite>(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/sweets")));
-        _foodSprites.AddRange(new List<Sprite>(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/vegetables")));
+        _foodSprites.AddRange(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/fruits"));
+        _foodSprites.AddRange(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/general-food"));
+        _foodSprites.AddRange(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/sweets"));
+        _foodSprites.AddRange(Resources.LoadAll<Sprite>("MinigameShopping/FoodItems/vegetables"));
     }
 
     private void CreateShoppingList()
