@@ -27,7 +27,6 @@ public class VolumeController : MonoBehaviour
 
     public void SaveVolume()
     {
-        var volumeValue = volumeSlider.value;
-        PlayerPrefs.SetFloat("VolumeValue", volumeValue);
+        PlayerPrefs.SetFloat("VolumeValue", volumeSlider.value);
     }
 }
